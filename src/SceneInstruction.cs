@@ -15,6 +15,7 @@ public class InstructionComponents
 public class SceneInstruction : Scene
 {
 	public InstructionComponents _components;
+	public int _iTextId = 3;
 
 	private ButtonFuncion				_scrBtnBack;
 	private UniversalAVComponents		_scrUnvCenter;
@@ -57,8 +58,8 @@ public class SceneInstruction : Scene
 
 	private void setTexts()
 	{
-		_fntInstruction.Size = _appController.GetConfigTexts().getTextHeight(3);
-		_fntInstruction.Text = _appController.GetConfigTexts().getString(3);
+		_fntInstruction.Size = _appController.GetConfigTexts().getTextHeight(_iTextId);
+		_fntInstruction.Text = _appController.GetConfigTexts().getString(_iTextId);
 	}
 
 	public override void Show()

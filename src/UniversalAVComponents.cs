@@ -1,6 +1,4 @@
 using UnityEngine;
-using AudioVideoComponentPlugin;
-using ExtendableEvents;
 
 /// <summary>
 /// Unity adds an Animation component automatically when this is attached.

@@ -1,0 +1,9 @@
+public enum GameState
+{
+	init,
+	play,
+	pause,
+	happy,
+	win,
+	lose,
+}

@@ -1,0 +1,9 @@
+public enum eGameMode
+{
+	undef,
+	time,
+	moves,
+	block,
+	downfall,
+	escape,
+}
