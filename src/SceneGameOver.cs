@@ -228,9 +228,9 @@ public class SceneGameOver : Scene
 	{
 		if(IsWinLevel())
 		{
-			// Below 60 the win shows a next-level arrow; otherwise the screen falls back to the
-			// same buttons as a loss.
-			if(TmpData._iLevelId < 60)
+			// While a next level exists (the same bound as the unlock) the win shows a next-level
+			// arrow; otherwise the screen falls back to the same buttons as a loss.
+			if(TmpData._iLevelId + 1 < 60)
 			{
 				_tk2dSprBtnNextOrRestart.SetSprite("IMG_buttonArrow");
 				_tk2dSprBtnNextOrRestart.scale = _components._v3WinBtnNextOrRestart;

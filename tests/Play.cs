@@ -72,8 +72,8 @@ public class Play
 	public void PlayAllMoves()
 	{
 		while (Scenes._scrGame.IsPossibleMoves() && Swap()) ;
-		for (int i = 0; i < 40 && !Scenes._scrGameOver.gameObject.activeSelf; i++)
-			Do("wait 0.5");
+		for (int i = 0; i < 200 && !Scenes._scrGameOver.gameObject.activeSelf; i++)
+			Do("wait 0.1");
 	}
 
 	/// <summary>Jewels with no line, (r + 2c) % 5 + 1; holes and escapers stay.</summary>
