@@ -27,6 +27,9 @@ public class ButtonFuncion : UniversalAVComponents
 {
 	public eButtonFunction _eFunction;
 
+	/// <summary>
+	/// Buttons that no screen inits, such as the game's mode panels, init themselves.
+	/// </summary>
 	private void Awake()
 	{
 		Init();

@@ -82,10 +82,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -335,7 +332,7 @@ namespace UnityEngine
 		{
 			string sDir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(_sPath));
 			string sFile = Directory.Exists(sDir) ? Directory.GetFiles(sDir, Path.GetFileName(_sPath) + ".*").FirstOrDefault() : null;
-			return sFile == null ? null : new T { text = File.ReadAllText(sFile), name = _sPath };
+			return sFile == null ? null : new T { text = File.ReadAllText(sFile) };
 		}
 	}
 
