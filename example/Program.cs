@@ -113,8 +113,9 @@ public class Host
 				else if (go.GetComponent<tk2dTiledSprite>() != null)
 					sb.AppendLine("  " + go.name + ": " + Math.Round(go.GetComponent<tk2dTiledSprite>().dimensions.x));
 			}
-			for (int r = 0; dCells.Count > 0 && r <= dCells.Keys.Max(k => k.Item1); r++)
-				sb.AppendLine("  " + new string(Enumerable.Range(0, dCells.Keys.Max(k => k.Item2) + 1).Select(c => dCells.GetValueOrDefault((r, c), '.')).ToArray()));
+			int iRows = dCells.Count == 0 ? 0 : dCells.Keys.Max(k => k.Item1) + 1, iCols = dCells.Count == 0 ? 0 : dCells.Keys.Max(k => k.Item2) + 1;
+			for (int r = 0; r < iRows; r++)
+				sb.AppendLine("  " + new string(Enumerable.Range(0, iCols).Select(c => dCells.GetValueOrDefault((r, c), '.')).ToArray()));
 		}
 		return sb.AppendLine().ToString();
 	}

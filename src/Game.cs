@@ -134,14 +134,20 @@ public class Game : MonoBehaviour
 		int iJewel;
 		do
 			iJewel = Random.Range(1, _configLevel._iColors + 1);
-		while ((c >= 2 && colour(r, c - 1) == iJewel && colour(r, c - 2) == iJewel)
-			|| (r >= 2 && colour(r - 1, c) == iJewel && colour(r - 2, c) == iJewel));
+		while ((c >= 2 && colour(r * _iCols + c - 1) == iJewel && colour(r * _iCols + c - 2) == iJewel)
+			|| (r >= 2 && colour((r - 1) * _iCols + c) == iJewel && colour((r - 2) * _iCols + c) == iJewel));
 		return iJewel;
 	}
 
-	private int colour(int r, int c)
+	/// <summary>The board's cell at an index, row * _iCols + column.</summary>
+	private ref int at(int _iCell)
 	{
-		int iCell = _iBoard[r, c];
+		return ref _iBoard[_iCell / _iCols, _iCell % _iCols];
+	}
+
+	private int colour(int _iCell)
+	{
+		int iCell = at(_iCell);
 		return iCell >= 1 && iCell <= 2 * BOMB ? (iCell - 1) % BOMB + 1 : 0;
 	}
 
@@ -232,8 +238,8 @@ public class Game : MonoBehaviour
 				int iLength = d == 0 ? _iCols : _iRows;
 				for (int s = 0, e; s < iLength; s = e)
 				{
-					int iColour = colour(cellAt(d, a, s) / _iCols, cellAt(d, a, s) % _iCols);
-					for (e = s + 1; e < iLength && iColour != 0 && colour(cellAt(d, a, e) / _iCols, cellAt(d, a, e) % _iCols) == iColour; e++) ;
+					int iColour = colour(cellAt(d, a, s));
+					for (e = s + 1; e < iLength && iColour != 0 && colour(cellAt(d, a, e)) == iColour; e++) ;
 					if (iColour == 0 || e - s < 3)
 						continue;
 
@@ -265,12 +271,12 @@ public class Game : MonoBehaviour
 		while (qCells.Count > 0)
 		{
 			int iCell = qCells.Dequeue(), r = iCell / _iCols, c = iCell % _iCols;
-			if (!isBomb(_iBoard[r, c]))
+			if (!isBomb(at(iCell)))
 				continue;
 
 			_scene.ShakeCamera();
 			for (int i = 0; i < _iRows * _iCols; i++)
-				if ((i / _iCols == r || i % _iCols == c) && colour(i / _iCols, i % _iCols) != 0 && _hsExplode.Add(i))
+				if ((i / _iCols == r || i % _iCols == c) && colour(i) != 0 && _hsExplode.Add(i))
 					qCells.Enqueue(i);
 		}
 
@@ -295,14 +301,14 @@ public class Game : MonoBehaviour
 
 		foreach (int iCell in _hsExplode)
 			foreach (int iNear in new[] { iCell - _iCols, iCell + _iCols, iCell % _iCols > 0 ? iCell - 1 : -1, iCell % _iCols < _iCols - 1 ? iCell + 1 : -1 })
-				if (iNear >= 0 && iNear < _iRows * _iCols && _iBoard[iNear / _iCols, iNear % _iCols] == ESCAPER)
+				if (iNear >= 0 && iNear < _iRows * _iCols && at(iNear) == ESCAPER)
 				{
-					_iBoard[iNear / _iCols, iNear % _iCols] = EMPTY;
+					at(iNear) = EMPTY;
 					_scene.updateEscapeCount(1);
 				}
 
 		foreach (KeyValuePair<int, int> bomb in _dBombs)
-			_iBoard[bomb.Key / _iCols, bomb.Key % _iCols] = bomb.Value;
+			at(bomb.Key) = bomb.Value;
 
 		_iTotalRunningExplosion = 0;
 		_iLastMoved = -1;
@@ -385,7 +391,7 @@ public class Game : MonoBehaviour
 	{
 		List<int> lJewels = new List<int>();
 		for (int i = 0; i < _iRows * _iCols; i++)
-			if (_iBoard[i / _iCols, i % _iCols] >= 1 && _iBoard[i / _iCols, i % _iCols] <= BOMB)
+			if (at(i) >= 1 && at(i) <= BOMB)
 				lJewels.Add(i);
 
 		if (_iHappyMoves-- > 0)
@@ -393,7 +399,7 @@ public class Game : MonoBehaviour
 			if (lJewels.Count > 0)
 			{
 				int iCell = lJewels[Random.Range(0, lJewels.Count)];
-				_iBoard[iCell / _iCols, iCell % _iCols] += BOMB;
+				at(iCell) += BOMB;
 			}
 			_scene.updateMoves();
 			after(happyStep);
@@ -403,7 +409,7 @@ public class Game : MonoBehaviour
 		_hsExplode.Clear();
 		_dBombs.Clear();
 		for (int i = 0; i < _iRows * _iCols; i++)
-			if (isBomb(_iBoard[i / _iCols, i % _iCols]))
+			if (isBomb(at(i)))
 				_hsExplode.Add(i);
 
 		if (_hsExplode.Count > 0)
