@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The board. A cell holds 0 (empty), a jewel 1 to 6, a bomb 7 to 12 (its jewel plus BOMB), an
 /// escaper, a downfall object or a hole; a block lies under a cell's jewel. Each step (explode,
-/// fall) takes STEP seconds, counted by the _iTotal… fields.
+/// fall) takes STEP seconds, counted by the _iTotal… fields. A board at rest always holds a swap
+/// that makes a line.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 public class Game : MonoBehaviour
@@ -126,6 +127,7 @@ public class Game : MonoBehaviour
 
 		if (_bEnableDownfall && lTop.Count > 0)
 			_iBoard[0, lTop[Random.Range(0, lTop.Count)]] = newcomer();
+		dealUntilSwap();
 		refresh();
 	}
 
@@ -384,7 +386,42 @@ public class Game : MonoBehaviour
 		else if (mark())
 			explode();
 		else
+		{
+			dealUntilSwap();
+			refresh();
 			checkGameOver();
+		}
+	}
+
+	/// <summary>
+	/// While no swap of two neighbours makes a line, the plain jewels are dealt again in their
+	/// cells, with no line.
+	/// </summary>
+	private void dealUntilSwap()
+	{
+		while (!swapExists())
+			do
+				for (int i = 0; i < _iRows * _iCols; i++)
+					if (at(i) >= 1 && at(i) <= BOMB)
+						at(i) = randomJewel(i / _iCols, i % _iCols);
+			while (mark());
+	}
+
+	private bool swapExists()
+	{
+		for (int r = 0; r < _iRows; r++)
+			for (int c = 0; c < _iCols; c++)
+				foreach ((int r1, int c1) in new[] { (r + 1, c), (r, c + 1) })
+				{
+					if (r1 >= _iRows || c1 >= _iCols || _iBoard[r, c] == HOLE || _iBoard[r1, c1] == HOLE)
+						continue;
+					swap(r, c, r1, c1);
+					bool bLine = mark();
+					swap(r, c, r1, c1);
+					if (bLine)
+						return true;
+				}
+		return false;
 	}
 
 	private void happyStep()

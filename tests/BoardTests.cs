@@ -122,4 +122,24 @@ public class BoardTests
 		play.Line(3, 2);
 		Assert.True(play.Board._iTotalRunningExplosion > 0);
 	}
+
+	[Fact]
+	public void BoardWithNoSwapLeftIsDealtAgainAtRest()
+	{
+		Play play = new Play();
+		play.StartLevel(12);
+		string[] sBoard = { "bdeebde", "badccaa", "fbb.fdb", "af...CD", "dee.dbb", "babddae", "dfbecff" };
+		for (int r = 0; r < 7; r++)
+			for (int c = 0; c < 7; c++)
+			{
+				play.Board._iBoard[r, c] = sBoard[r][c] == '.' ? Game.HOLE : char.ToLower(sBoard[r][c]) - 'a' + 1;
+				play.Board._bBlocks[r, c] = char.IsUpper(sBoard[r][c]);
+			}
+		play.Do("click r2c1", "click r2c0");
+		play.Settle();
+		Assert.Equal("20", play.Text("RulesBlocks/Moves"));
+		Assert.Equal(new[] { 3 * 7 + 5, 3 * 7 + 6 }, play.Board._bBlocks.Cast<bool>().Select((b, i) => b ? i : -1).Where(i => i >= 0));
+		Assert.Equal(Game.HOLE, play.Board._iBoard[3, 3]);
+		Assert.True(play.Swap());
+	}
 }
