@@ -5,7 +5,7 @@ using UnityEngine;
 /// The board. A cell holds 0 (empty), a jewel 1 to 6, a bomb 7 to 12 (its jewel plus BOMB), an
 /// escaper, a downfall object or a hole; a block lies under a cell's jewel. Each step (explode,
 /// fall) takes STEP seconds, counted by the _iTotal… fields. A board at rest always holds a swap
-/// that makes a line.
+/// that makes a line, and the end is asked for once the shown score holds every point given.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 public class Game : MonoBehaviour
@@ -26,7 +26,7 @@ public class Game : MonoBehaviour
 	private GameObject[,] _goCells;
 	private int _iRows, _iCols;
 	private bool _bPaused, _bHappy, _bEnableDownfall, _bTimeChecked;
-	private int _iSelected, _iLastMoved, _iBlocksDestroyed, _iHappyMoves;
+	private int _iSelected, _iLastMoved, _iBlocksDestroyed, _iHappyMoves, _iPoints;
 	private float _fWait;
 	private System.Action _nextStep;
 	private HashSet<int> _hsExplode = new HashSet<int>();
@@ -100,7 +100,7 @@ public class Game : MonoBehaviour
 		_bPaused = true;
 		_bHappy = _bTimeChecked = false;
 		_iSelected = -1;
-		_iBlocksDestroyed = _iTotalRunningExplosion = _iTotalMovingJewels = _iTotalJewelWaitingToRespawn = 0;
+		_iBlocksDestroyed = _iPoints = _iTotalRunningExplosion = _iTotalMovingJewels = _iTotalJewelWaitingToRespawn = 0;
 		_nextStep = null;
 
 		List<int> lTop = new List<int>();
@@ -185,6 +185,11 @@ public class Game : MonoBehaviour
 
 	private void checkGameOver()
 	{
+		if (_scene.getScore() < _iPoints)
+		{
+			_nextStep = checkGameOver;
+			return;
+		}
 		_bTimeChecked = _scene.IsModeTime() && _scene.IsTimeUp();
 		_scene.CheckGameOver();
 	}
@@ -293,6 +298,7 @@ public class Game : MonoBehaviour
 		{
 			int r = iCell / _iCols, c = iCell % _iCols;
 			_scene.incScore(POINTS);
+			_iPoints += POINTS;
 			_iBoard[r, c] = EMPTY;
 			if (_bBlocks[r, c])
 			{

@@ -93,6 +93,7 @@ public class GameOverTests
 		play.Line(2, 1);
 		while (!play.Scenes._scrGameOver.gameObject.activeSelf)
 			play.Do("wait 0.1");
+		play.Do("wait 0.1");
 		Assert.NotEqual(v3Place, camera.position);
 		play.Do("wait 1");
 		Assert.Equal(v3Place, camera.position);
@@ -107,5 +108,24 @@ public class GameOverTests
 		TmpData._iLevelId = _iLevelId;
 		play.Scenes._scrGameOver.SetGameOverProperties(eGameMode.moves, true, 100, 1);
 		Assert.Equal(_sSprite, play.Scenes._scrGameOver._components._goBtnNextOrRestart.GetComponent<tk2dSprite>().spriteName);
+	}
+
+	[Fact]
+	public void GameOverScoreIsEveryPointTheLevelGave()
+	{
+		Play play = new Play();
+		play.StartLevel(6);
+		play.Do("wait 87.5");
+		play.Pattern();
+		play.Line(3, 2);
+		int iPoints = 0, iExploding = 0;
+		while (!play.Scenes._scrGameOver.gameObject.activeSelf)
+		{
+			if (play.Board._iTotalRunningExplosion != iExploding && (iExploding = play.Board._iTotalRunningExplosion) > 0)
+				iPoints += 10 * iExploding;
+			play.Do("wait 0.03");
+		}
+		Assert.Contains("Score: Score / " + iPoints + "\n", play.Do("wait 3"));
+		Assert.Equal(iPoints, Data.LoadLevelScore(6));
 	}
 }

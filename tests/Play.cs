@@ -45,9 +45,16 @@ public class Play
 		Do("click BtnPlay", "click Level" + _iLevelId, "click BtnPlay", "click WinGoal", "wait 0.3");
 	}
 
+	/// <summary>Waits until the pieces and the shown score are still.</summary>
 	public void Settle()
 	{
-		do Do("wait 0.2"); while (Moving);
+		int iScore;
+		do
+		{
+			iScore = Scenes._scrGame.getScore();
+			Do("wait 0.2");
+		}
+		while (Moving || Scenes._scrGame.getScore() != iScore);
 	}
 
 	/// <summary>Taps neighbours, as a player trying, until a swap makes a line.</summary>
