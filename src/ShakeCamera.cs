@@ -32,16 +32,15 @@ public class ShakeCamera : MonoBehaviour
                 if (!_bEndScene)
                 {
 
-                    // X and Y are absolute values, not offsets from the stored position; only z is
-                    // kept.
-                    transform.position = new Vector3(Random.Range(0.0f, 0.05f),
-                                                          Random.Range(0.0f, 0.05f),
+                    // X and Y jitter around the stored position; z is kept.
+                    transform.position = new Vector3(_v3Position.x + Random.Range(-0.05f, 0.05f),
+                                                          _v3Position.y + Random.Range(-0.05f, 0.05f),
                                                           _v3Position.z);
                 }
                 else
                 {
-                    transform.position = new Vector3(Random.Range(0.0f, 1.1f),
-                                                          Random.Range(0.0f, 1.1f),
+                    transform.position = new Vector3(_v3Position.x + Random.Range(-1.1f, 1.1f),
+                                                          _v3Position.y + Random.Range(-1.1f, 1.1f),
                                                           _v3Position.z);
                 }
                 // Light shake runs about 10 frames (2.0 / 0.2); end-of-level shake also runs about

@@ -87,14 +87,18 @@ public class GameOverTests
 	{
 		Play play = new Play();
 		Transform camera = play._host._app._scrShakeCamera.transform;
+		camera.position = new Vector3(4, 3, -10);
+		camera.gameObject.SendMessage("Start");
 		Vector3 v3Place = camera.position;
 		play.StartLevel(10);
 		play.Pattern();
 		play.Line(2, 1);
 		while (!play.Scenes._scrGameOver.gameObject.activeSelf)
 			play.Do("wait 0.1");
-		play.Do("wait 0.1");
-		Assert.NotEqual(v3Place, camera.position);
+		Vector3[] v3Offsets = Enumerable.Range(0, 6).Select(i => { play.Do("wait 0.03"); return camera.position - v3Place; }).ToArray();
+		Assert.All(v3Offsets, v => { Assert.InRange(v.x, -1.1f, 1.1f); Assert.InRange(v.y, -1.1f, 1.1f); Assert.Equal(0, v.z); });
+		Assert.Contains(v3Offsets, v => v.x < 0);
+		Assert.Contains(v3Offsets, v => v.x > 0);
 		play.Do("wait 1");
 		Assert.Equal(v3Place, camera.position);
 	}
