@@ -158,7 +158,7 @@ public class SceneGame : Scene
 	
 	public void HideGame()
 	{
-		_bIsEnableControls = true;
+		_bIsEnableControls = false;
 		
 		_scrUnvGameArea.Hide(); 
 		_scrUnvTopBar.Hide();
@@ -231,7 +231,7 @@ public class SceneGame : Scene
 	
 	private void updateStarbar()
 	{
-		if( _iScore < _configLevel._iScoreMinimum )//primeira estrela (intervalo)
+		if( _fStarDimensionX < 76.66f )//primeira estrela (intervalo)
 		{
 			//A equação abaixo é valida para encaixar o valor de score em um range de 0 a 76.66f
 			//que é a largura minima da barra de estrelas.
@@ -244,7 +244,7 @@ public class SceneGame : Scene
 				_components._goStarEffect1.transform.GetComponent<ParticleSystem>().Play();
 			}
 		}
-		else if( _iScore < _configLevel._iScoreMedium )//segunda estrela (intervalo)
+		else if( _fStarDimensionX < 153.33f )//segunda estrela (intervalo)
 		{
 			// Second segment maps the score onto 0..153.33 of _iScoreMedium; with medium 2000 and
 			// score 1500 the target width is 1500 / (2000 / 153.33) = 115.
@@ -255,7 +255,7 @@ public class SceneGame : Scene
 				_components._goStarEffect2.transform.GetComponent<ParticleSystem>().Play();
 			}
 		}
-		else if( _iScore < _configLevel._iScoreMaximum )//terceira estrela (intervalo)
+		else if( _fStarDimensionX < 230.0f )//terceira estrela (intervalo)
 		{
 			// Third segment maps the score onto 0..230, the full width of the bar.
 			_fStarDimensionTmpX = (float)_iScore / ( float)( _configLevel._iScoreMaximum / ( float)( 230.0f ) );

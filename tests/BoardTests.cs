@@ -21,6 +21,11 @@ public class BoardTests
 		Assert.True(play.Scenes._scrGame.getScore() >= 30);
 		Assert.True(play.Find("StarBar").GetComponent<tk2dTiledSprite>().dimensions.x > 0);
 		Assert.DoesNotContain(Game.EMPTY, play.Board._iBoard.Cast<int>());
+		ParticleSystem[] stars = new[] { "StarEffect1", "StarEffect2", "StarEffect3" }.Select(s => play.Find(s).GetComponent<ParticleSystem>()).ToArray();
+		Assert.DoesNotContain(stars, p => p.isPlaying);
+		play.Scenes._scrGame.incScore(300);
+		play.Settle();
+		Assert.Equal(new[] { true, true, false }, stars.Select(p => p.isPlaying));
 
 		play.PlayAllMoves();
 		Assert.StartsWith("== SceneGameOver ==", play._sScreen);
