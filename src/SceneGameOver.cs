@@ -110,6 +110,7 @@ public class SceneGameOver : Scene
 
 		_bSet = true;
 		_bWinLevel = _bWin;
+		_bPlayBest = false;
 		_iScore = 0;
 		_iTmpScore = _iEarnedScore;
 		// Compared with the earned score below; only a strictly higher score is saved and triggers
