@@ -333,7 +333,7 @@ public class SceneGame : Scene
 		return _fTimeToEndLevel <= 0;
 	}
 	
-	private bool isActiveBlocks()
+	private bool isAllBlocksDestroyed()
 	{
 		return _scrGame.isAllBlocksDestroyed();
 	}
@@ -479,11 +479,11 @@ public class SceneGame : Scene
 	
 	public int getBlocks()
 	{
-		int j;
+		int iBlocksLeft;
 		// The remaining count is parsed from the label text. A label that fails to parse counts as
 		// 0, which makes the whole total count as destroyed.
-		int.TryParse(_fntBlockBlcks.Text, out j);	
-		return _iBlocks - j;
+		int.TryParse(_fntBlockBlcks.Text, out iBlocksLeft);	
+		return _iBlocks - iBlocksLeft;
 	}
 	
 	public int getTotalBlocks()
@@ -740,7 +740,7 @@ public class SceneGame : Scene
 		switch ( _eGameMode )
 		{
 		case eGameMode.time:
-			chcekTime();
+			checkTime();
 			break;
 		case eGameMode.moves:
 			checkMoves();
@@ -759,7 +759,7 @@ public class SceneGame : Scene
 		}
 	}
 	
-	private void chcekTime()
+	private void checkTime()
 	{
 		if (IsTimeUp() )
 		{
@@ -875,7 +875,7 @@ public class SceneGame : Scene
 	
 	private void checkEarnedScore()
 	{
-		// Here the thresholds are strict (>), unlike in chcekTime, checkMoves and getEarnedStar.
+		// Here the thresholds are strict (>), unlike in checkTime, checkMoves and getEarnedStar.
 		// With moves left the bonus finale always runs. With no moves left it runs only while a
 		// happy-moment bomb exists.
 		if( _iScore > _configLevel._iScoreMaximum )
