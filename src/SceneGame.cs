@@ -235,7 +235,7 @@ public class SceneGame : Scene
 		{
 			//A equação abaixo é valida para encaixar o valor de score em um range de 0 a 76.66f
 			//que é a largura minima da barra de estrelas.
-			_fStarDimensionTmpX = (float)_iScore / ( float)( _configLevel._iScoreMinimum / 76.66f );
+			_fStarDimensionTmpX = _iScore / ( _configLevel._iScoreMinimum / 76.66f );
 			if( _fStarDimensionTmpX >= 76.66f && !_bStar1WasPlayed )
 			{
 				// Each star effect is tied to its own flag, so it plays at most once per level
@@ -248,7 +248,7 @@ public class SceneGame : Scene
 		{
 			// Second segment maps the score onto 0..153.33 of _iScoreMedium; with medium 2000 and
 			// score 1500 the target width is 1500 / (2000 / 153.33) = 115.
-			_fStarDimensionTmpX = (float)_iScore / ( float)( _configLevel._iScoreMedium / 153.33f );
+			_fStarDimensionTmpX = _iScore / ( _configLevel._iScoreMedium / 153.33f );
 			if( _fStarDimensionTmpX >= 153.33f && !_bStar2WasPlayed )
 			{
 				_bStar2WasPlayed = !_bStar2WasPlayed;
@@ -258,7 +258,7 @@ public class SceneGame : Scene
 		else if( _fStarDimensionX < 230.0f )//terceira estrela (intervalo)
 		{
 			// Third segment maps the score onto 0..230, the full width of the bar.
-			_fStarDimensionTmpX = (float)_iScore / ( float)( _configLevel._iScoreMaximum / ( float)( 230.0f ) );
+			_fStarDimensionTmpX = _iScore / ( _configLevel._iScoreMaximum / 230.0f );
 			
 			if( _fStarDimensionTmpX >= 230.0f && !_bStar3WasPlayed)
 			{
@@ -446,7 +446,7 @@ public class SceneGame : Scene
 		// Fraction of the level time used, from 0 to 1. For example, 15 s elapsed of 60 gives
 		// 0.25, a rotation of -270 degrees. A zero _iSeconds gives infinity, which the clamp below
 		// reduces to 1.
-		fClockImage = _fElapsedTime / (float)_configLevel._iSeconds;
+		fClockImage = _fElapsedTime / _configLevel._iSeconds;
 		
 		if (fClockImage > 1)
 			fClockImage = 1;
@@ -469,7 +469,7 @@ public class SceneGame : Scene
 			fClockImage -= 0.5f;
 		}
 		
-		_fntTime.Text = string.Empty + (int)( iSeconds );
+		_fntTime.Text = string.Empty + iSeconds;
 	}
 
 	public int getScore()
