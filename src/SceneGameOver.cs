@@ -36,7 +36,7 @@ public class SceneGameOver : Scene
 	private bool _bPlayScore;
 	private bool _bPlayBest;
 	private bool _bSet;
-	private int _iLevelEarnedScore;
+	private int _iLevelEarnedStars;
 	private int _iScore;
 	private int _iScoreBest;
 	private int _iTmpScore;
@@ -116,12 +116,12 @@ public class SceneGameOver : Scene
 		// Compared with the earned score below; only a strictly higher score is saved and triggers
 		// the best-score effect.
 		_iScoreBest = Data.LoadLevelScore(TmpData._iLevelId);	
-		_iLevelEarnedScore = _iEarnedStars;
+		_iLevelEarnedStars = _iEarnedStars;
 
 		// A tie with the stored best neither saves nor plays the best-score particles.
 		if(_iEarnedScore > _iScoreBest)
 		{
-			Data.SaveLevelScore(TmpData._iLevelId, (""+_iEarnedScore), _iEarnedStars);
+			Data.SaveLevelScore(TmpData._iLevelId, _iEarnedScore.ToString(), _iEarnedStars);
 			_bPlayBest = true;
 		}
 
@@ -135,7 +135,7 @@ public class SceneGameOver : Scene
 				// existing score above zero is left alone so a real best is never overwritten.
 				if(Data.LoadLevelScore( TmpData._iLevelId + 1) <= 0)
 				{
-					Data.SaveLevelScore( TmpData._iLevelId + 1, (""+1), 0);
+					Data.SaveLevelScore( TmpData._iLevelId + 1, "1", 0);
 				}
 			}
 		}
@@ -311,9 +311,7 @@ public class SceneGameOver : Scene
 
 	private void setScoreText()
 	{
-		string _sTmpScoreText = string.Empty;
-		_sTmpScoreText += _iScore;
-		_fntScore.Text = _appController.GetConfigTexts().getString(7) + "\n" + _sTmpScoreText;
+		_fntScore.Text = _appController.GetConfigTexts().getString(7) + "\n" + _iScore;
 
 		playAnimScoreInc();
 	}
@@ -336,7 +334,7 @@ public class SceneGameOver : Scene
 		base.ShowWithDealey(_fDelay);
 		StartCoroutine(WaitForDelay());
 		// Stars use the count stored by SetGameOverProperties, so that must run before showing.
-		setStarsSprites(_iLevelEarnedScore);
+		setStarsSprites(_iLevelEarnedStars);
 	}
 
 	public override void Show()
@@ -345,7 +343,7 @@ public class SceneGameOver : Scene
 		base.Show();
 		ShowAllElements();
 		StartCoroutine(WaitForDelay());
-		setStarsSprites(_iLevelEarnedScore);
+		setStarsSprites(_iLevelEarnedStars);
 	}
 
 	public override void Hide()
